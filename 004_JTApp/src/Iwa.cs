@@ -87,7 +87,7 @@ namespace JTApp {
 			if(owner_.lowProfile)	c.drawImage(MyResource.IMAGE_PAPI,
 			                                  cx, cy, 0.5f,0.5f);
 			else	c.drawRotatedImage(MyResource.IMAGE_PAPI, cx, cy, 0.5f,0.5f
-			                           , 1,1, -JTMath.PI/180 * (-180+r));
+			                           , 1,1, (float)(-JTMath.PI/180 * (-180+r)));
 		}
 	}
 }
