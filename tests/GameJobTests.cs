@@ -181,7 +181,7 @@ public class GameJobTests
             back(core);
             Assert.True(core.isTitleScene());
             back(core);
-            object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(core);
+            object platform = Games.platform(core);
             FieldInfo exiting = platform.GetType().GetField("_isExiting", BindingFlags.NonPublic | BindingFlags.Instance);
             Assert.Equal(1, exiting.GetValue(platform));
             exiting.SetValue(platform, 0);

@@ -71,10 +71,16 @@ static class Games
         return core;
     }
 
+    /// <summary>MonoGame's internal SDL platform of the game.</summary>
+    public static object platform(Game g)
+    {
+        return typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+    }
+
     /// <summary>One pass of the run loop: SDL's events, then Update and Draw.</summary>
     public static void frame(Game g)
     {
-        object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+        object platform = Games.platform(g);
         platform.GetType().GetMethod("SdlRunLoop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(platform, null);
         g.Tick();
     }
