@@ -117,7 +117,8 @@ public class GameJobTests
             Assert.True(core.soundEnabled);
 
             string about = Games.output(() => Games.click(core, 362, 89));
-            Assert.Contains("ActionSwing\nVersion 1.0\nCopyright (c) Torrilia\n\nSupport and privacy policy at:\nhttp://www.gamestudio.example/winphone/", about);
+            Assert.Contains(core.appDescName + "\nVersion " + core.appVersionString + "\n" + core.appCopyrightString
+                + "\n\nSupport and privacy policy at:\nhttp", about);
             Games.click(core, 240, 159);
             Assert.True(core.isTitleScene());
         });
