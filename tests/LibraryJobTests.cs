@@ -130,6 +130,14 @@ public class LibraryJobTests
             openPicker();
             Games.click(core, cx, y0 + 3 * 60 + 10);
             Assert.Same(title, core.currentScene);
+
+            // A level with help but no name shows its help under an empty title.
+            var unnamed = levels(id, c => new ClearLevels(c)).getLevelInfo(1);
+            unnamed.setName(null);
+            unnamed.setHelpMessage(new JTString("Jump on the bars."));
+            core.startTitle();
+            openPicker();
+            Assert.Contains("MessageBox: \nJump on the bars.", Games.output(() => Games.click(core, cx, y0)));
         });
     }
 

@@ -115,7 +115,7 @@ static class Games
     /// <summary>The query of the address handed to the browser, checked against its ha signature.</summary>
     public static Dictionary<string, string> browsed(AppCoreBase core, string output, string cmd)
     {
-        string url = Uri.UnescapeDataString(output.Split("WebBrowserTask: ")[1].Trim());
+        string url = output.Split("WebBrowserTask: ")[1].Trim();
         Assert.StartsWith(core.appWebUrl + "cmd/" + cmd + "?", url);
         var q = url.Split('?')[1].Split('&').Select(p => p.Split('=')).ToDictionary(p => p[0], p => System.Net.WebUtility.UrlDecode(p[1]));
         string signed = cmd == "jump"

@@ -779,7 +779,7 @@ public abstract class AppCoreBase : Microsoft.Xna.Framework.Game
 			appCtx_.logD("url: " + urlbase + " param:" + param);
 			string url = urlbase;
 			if (param != null) {
-				url += Uri.EscapeDataString("?" + param);
+				url += "?" + param;
 			} // if
 			appCtx_.logD("url(escaped): " + url);
 

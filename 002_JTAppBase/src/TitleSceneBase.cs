@@ -187,7 +187,7 @@ namespace JTAppBase
                 if (li.isLocked())
                 {
                     JTString lockReason = li.getLockMessage();
-                    JTString label = li.getMenuItemLabel();
+                    JTString label = li.getMenuItemLabel() ?? JTString.EMPTY_STRING;
                     Guide.BeginShowMessageBox(label.CSString, lockReason.CSString, new String[] { "Cancel" }, 0, MessageBoxIcon.None, null, null);
                     if (this.getAppContext().isDebugMode())
                     {
@@ -198,7 +198,7 @@ namespace JTAppBase
                 }
                 else
                 {
-                    JTString label = li.getMenuItemLabel();
+                    JTString label = li.getMenuItemLabel() ?? JTString.EMPTY_STRING;
                     JTString helpMessage = li.getHelpMessage();
                     if (helpMessage != null && helpMessage.length() > 0)
                     {

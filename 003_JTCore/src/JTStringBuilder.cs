@@ -11,7 +11,7 @@ namespace JTCore
 		/// </summary>
 		public JTStringBuilder append( JTString p )
 		{
-			impl_.Append( p.CSString );
+			impl_.Append( p?.CSString );
 			return this;
 		}
 
