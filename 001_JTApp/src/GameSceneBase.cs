@@ -188,7 +188,7 @@ namespace JTApp
         {
             scoreLabel_ = getAppContext().createTextLabel(getCanvas());
             // Score label is left aligned within a 256 by 32 area.
-            scoreLabel_.setTextStyle(color, fontSize, 0, 256, 32);
+            scoreLabel_.setTextStyle(color, fontSize, JTTextLabel.ALIGN_LEFT, 256, 32);
             if (shadowOffset != 0)
             {
                 scoreLabel_.setShadowStyle(shadowColor, shadowOffset, shadowOffset);
@@ -229,7 +229,7 @@ namespace JTApp
             msgLabelShowsUntil_ = 0;
             msgLabel_ = getAppContext().createTextLabel(getCanvas());
             // Message label is centred and spans the full canvas width.
-            msgLabel_.setTextStyle(color, fontSize, 1, getCanvasWidth(), 32);
+            msgLabel_.setTextStyle(color, fontSize, JTTextLabel.ALIGN_CENTER, getCanvasWidth(), 32);
             if (shadowOffset != 0)
             {
                 msgLabel_.setShadowStyle(shadowColor, shadowOffset, shadowOffset);

@@ -103,9 +103,9 @@ namespace JTApp
         {
             // Labels must be created before initScene, because entering ST_GAMEMAIN shows the
             // round message.
-            initScoreLabel(24, unchecked((int)0xffffffff), unchecked((int)0xff000000), 2);
-            initLeftLabel(24, unchecked((int)0xffffffff), unchecked((int)0xff000000), 2);
-            initMessageLabel(28, unchecked((int)0xffffff00), unchecked((int)0xff000000), 2);
+            initScoreLabel(24, MyConstant.COLOR_WHITE, MyConstant.COLOR_BLACK, 2);
+            initLeftLabel(24, MyConstant.COLOR_WHITE, MyConstant.COLOR_BLACK, 2);
+            initMessageLabel(28, MyConstant.COLOR_YELLOW, MyConstant.COLOR_BLACK, 2);
             // 1500 ms becomes a 150-frame game-over delay at 10 ms per frame.
             initGameOverLabel(1500);
             initScene();
@@ -161,7 +161,7 @@ namespace JTApp
         protected void initLeftLabel(int fontSize, int color, int shadowColor, int shadowOffset)
         {
             leftLabel = getAppContext().createTextLabel(getCanvas());
-            leftLabel.setTextStyle(color, fontSize, 2, 256, 32);
+            leftLabel.setTextStyle(color, fontSize, JTTextLabel.ALIGN_RIGHT, 256, 32);
             if (shadowOffset != 0)
             {
                 leftLabel.setShadowStyle(shadowColor, shadowOffset, shadowOffset);
@@ -204,7 +204,7 @@ namespace JTApp
             setLeft(3);
 
             JTAppContext ctx = getAppContext();
-            ctx.setPauseMenuButtonPos(27, -25);
+            ctx.setPauseMenuButtonPos(MyConstant.PAUSE_MENU_BUTTTON_HW, -MyConstant.PAUSE_MENU_BUTTTON_HH);
 
             changeState(MyGameScene.ST_GAMEMAIN);
         }
@@ -321,7 +321,7 @@ namespace JTApp
 
             //ジャンプ開始
             JTTouchInfo ti1 = getCanvas().getTouchInfo();
-            bool btn = ti1.isDown() || GameLogicUtil.keyIsDown(getAppContext().getKeyHelper().getKeyState(), 4);
+            bool btn = ti1.isDown() || GameLogicUtil.keyIsDown(getAppContext().getKeyHelper().getKeyState(), MyConstant.KEY_BUTTON1);
             // Only a fresh press starts a jump, so a button still held from the previous round is
             // ignored.
             if (jm == JM_SWING && !prevTouch_)

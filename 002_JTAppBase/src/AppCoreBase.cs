@@ -261,10 +261,10 @@ public abstract class AppCoreBase : Microsoft.Xna.Framework.Game
 
 		switch( canvasLayout )
 		{ 
-			case 0:
+			case JTAppConstant.CANVAS_LAYOUT_PORTRAIT:
 				graphics.SupportedOrientations = DisplayOrientation.Portrait;
 				break;
-			case 1:
+			case JTAppConstant.CANVAS_LAYOUT_LANDSCAPE:
 				graphics.SupportedOrientations = DisplayOrientation.LandscapeLeft;
 				break; 
 		} // switch
@@ -327,7 +327,7 @@ public abstract class AppCoreBase : Microsoft.Xna.Framework.Game
 		} // if
 
 		// Start AccelerometerHelper if accelerometerType is enable.
-		if ( acceleromterType != 0 )
+		if ( acceleromterType != JTAccelerometerHelper.ACCELEROMETER_TYPE_NONE )
 		{ 
 			appCtx_.getAccelerometerHelper().start();
 		} // if
@@ -427,7 +427,7 @@ public abstract class AppCoreBase : Microsoft.Xna.Framework.Game
 			} else
 			if ( isPauseScene() ) {
 				// Pause中に [戻る]を受け取った場合、処理はpauseSceneに委譲する。
-				((PauseSceneBase)currentScene).onButtonClicked( 1 );
+				((PauseSceneBase)currentScene).onButtonClicked( PauseSceneBase.BUTTON_RESUME );
 			} else {
 				// それ以外(GameOver時など)に [戻る]を受け取った場合、タイトルへ戻る。
 				startTitle();

@@ -38,10 +38,10 @@ namespace JTAppBase
             //  
 
             this.labelScore = new JTTextLabel(c);
-            this.labelScore.setTextStyle(JTAppConstant.COLOR_YELLOW, 24f, 1, 256f, 32f);
+            this.labelScore.setTextStyle(JTAppConstant.COLOR_YELLOW, 24f, JTTextLabel.ALIGN_CENTER, 256f, 32f);
             this.labelScore.setText(new JTString(this.getScore().ToString() + " pts."));
             this.labelCurScore = new JTTextLabel(c);
-            this.labelCurScore.setTextStyle(JTAppConstant.COLOR_WHITE, 18f, 1, 256f, 32f);
+            this.labelCurScore.setTextStyle(JTAppConstant.COLOR_WHITE, 18f, JTTextLabel.ALIGN_CENTER, 256f, 32f);
             this.labelCurScore.setText(new JTString("- Current Score -"));
             int buttonWidth = 320;
             int fontSize = 22;
@@ -50,7 +50,7 @@ namespace JTAppBase
             int fontSizeVertical = fontSize * 6 / 5;
             // Three buttons share the BUTTON_MORE_GAMES tag with different images, so any of them
             // opens the same web link.
-            this.addButton(new JTButton(this, BUTTON_MORE_GAMES, 0f, 0f, buttonWidth, 64f).withImage(268435459));
+            this.addButton(new JTButton(this, BUTTON_MORE_GAMES, 0f, 0f, buttonWidth, 64f).withImage(AppCoreBase.SYSIMAGE_BANNER1));
             int yButtonTop;
             int buttonHeight = 60;
             if (getAppContext().appCore.canvasLayout == JTAppConstant.CANVAS_LAYOUT_PORTRAIT)
@@ -80,13 +80,13 @@ namespace JTAppBase
 
             if (getAppContext().appCore.canvasLayout == JTAppConstant.CANVAS_LAYOUT_PORTRAIT)
             {
-                addButton(new JTButton(this, BUTTON_MORE_GAMES, 0f, yButtonTop, buttonWidth, 140f).withImage(268435457));
+                addButton(new JTButton(this, BUTTON_MORE_GAMES, 0f, yButtonTop, buttonWidth, 140f).withImage(AppCoreBase.SYSIMAGE_AM_DEFAULT_BANNER_PORTRAIT));
             }
             else
             {
                 // In landscape, the image fills the area to the right of the 320-wide column at
                 // full canvas height.
-                addButton(new JTButton(this, BUTTON_MORE_GAMES, buttonWidth, 0f, getCanvasWidth() - buttonWidth, getCanvasHeight()).withImage(268435458));
+                addButton(new JTButton(this, BUTTON_MORE_GAMES, buttonWidth, 0f, getCanvasWidth() - buttonWidth, getCanvasHeight()).withImage(AppCoreBase.SYSIMAGE_AM_DEFAULT_BANNER_LANDSCAPE));
             }
         }
 
@@ -126,7 +126,7 @@ namespace JTAppBase
                     appCore.submitLatestScore();
                     return;
                 case BUTTON_MORE_GAMES:
-                    appCore.webJump(3);
+                    appCore.webJump(AppCoreBase.WebTarget_OtherGames_FromGameOver);
                     return;
                 default:
                     break;

@@ -51,8 +51,8 @@ namespace JTAppBase
                 // Layout 0 reads the X axis; layout 1 reads negated Y, so tilt keeps the same
                 // screen direction in the rotated layout. Any other layout leaves the last value
                 // in place.
-                case 0: rawAccX_ = (float)e.X; break;
-                case 1: rawAccX_ = (float)-e.Y; break;
+                case JTAppConstant.CANVAS_LAYOUT_PORTRAIT: rawAccX_ = (float)e.X; break;
+                case JTAppConstant.CANVAS_LAYOUT_LANDSCAPE: rawAccX_ = (float)-e.Y; break;
             }
         }
 

@@ -52,7 +52,7 @@ namespace JTAppBase
 		public JTButton withText( float fontSize, float boxHeight, JTString text ) 
 		{
 			textLabel_ = new JTTextLabel( canvas_ ); 
-			textLabel_.setTextStyle( COLOR_TEXT, fontSize, 1, width_, boxHeight );
+			textLabel_.setTextStyle( COLOR_TEXT, fontSize, JTTextLabel.ALIGN_CENTER, width_, boxHeight );
 			textLabel_.setText( text ); 
 			return this; 
 		}

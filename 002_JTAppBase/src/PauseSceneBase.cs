@@ -25,7 +25,7 @@ namespace JTAppBase
 
             //////// pause text ////////
             this.labelPaused = new JTTextLabel(cnv);
-            this.labelPaused.setTextStyle(-1, 26f, 1, cw, 32f);
+            this.labelPaused.setTextStyle(JTAppConstant.COLOR_WHITE, 26f, JTTextLabel.ALIGN_CENTER, cw, 32f);
             this.labelPaused.setText(new JTString("- Paused -"));
 
             int yButtonTop;

@@ -36,10 +36,10 @@ namespace JTAppBase
             getCanvasHeight();
 
             labelTitle = new JTTextLabel(canvas);
-            labelTitle.setTextStyle(-1, 20, 0, cW - 20, 24);
+            labelTitle.setTextStyle(JTAppConstant.COLOR_WHITE, 20, JTTextLabel.ALIGN_LEFT, cW - 20, 24);
             labelTitle.setText(title);
 
-            if (getAppContext().appCore.canvasLayout == 0)
+            if (getAppContext().appCore.canvasLayout == JTAppConstant.CANVAS_LAYOUT_PORTRAIT)
             {
                 int y = 28;
                 int h = 50;
@@ -107,7 +107,7 @@ namespace JTAppBase
         public override void render()
         {
             JTCanvas canvas = getCanvas();
-            canvas.clearCanvas(unchecked((int)0xFF000000));
+            canvas.clearCanvas(JTAppConstant.COLOR_BLACK);
             labelTitle.draw(20, 0, 0, 0);
             renderComponents();
         }

@@ -15,7 +15,7 @@ namespace JTAppBase
         private const int BUTTON_MORE_GAMES = 3;
         private const int BUTTON_TOOLS = 4;
         private const int BUTTON_LEVELS = 5;
-        public const int IMAGE_TITLE = 268435456;
+        public const int IMAGE_TITLE = AppCoreBase.SYSIMAGE_TITLE;
 
         protected JTTextLabel labelCopyright;
 
@@ -30,7 +30,7 @@ namespace JTAppBase
             int cw = this.getCanvasWidth();
 
             this.labelCopyright = new JTTextLabel(cnv);
-            this.labelCopyright.setTextStyle(-1, 17f, 1, cw, 20f);
+            this.labelCopyright.setTextStyle(JTAppConstant.COLOR_WHITE, 17f, JTTextLabel.ALIGN_CENTER, cw, 20f);
             this.labelCopyright.setText(new JTString(ctx.appCore.appCopyrightString));
 
             JTAppContext appContext = this.getAppContext();
@@ -234,10 +234,10 @@ namespace JTAppBase
                     appCore.startGame();
                     return;
                 case BUTTON_HOW_TO_PLAY:
-                    appCore.webJump(1);
+                    appCore.webJump(AppCoreBase.WebTarget_HowToPlay_FromTitle);
                     return;
                 case BUTTON_MORE_GAMES:
-                    appCore.webJump(2);
+                    appCore.webJump(AppCoreBase.WebTarget_OtherGames_FromTitle);
                     return;
                 case BUTTON_TOOLS:
                     appCore.startTools();

@@ -32,7 +32,7 @@ namespace JTAppBase
                     + "\n" + getAppContext().appCore.appCopyrightString
                     + "\n\nSupport and privacy policy at:\nhttp://www.gamestudio.example/winphone/\n");
 
-            if (getAppContext().appCore.canvasLayout == 0)
+            if (getAppContext().appCore.canvasLayout == JTAppConstant.CANVAS_LAYOUT_PORTRAIT)
             {
                 int y = 4;
                 int h = 50;
@@ -107,7 +107,7 @@ namespace JTAppBase
         public override void render()
         {
             JTCanvas canvas = getCanvas();
-            canvas.clearCanvas(unchecked((int)0xFF000000));
+            canvas.clearCanvas(JTAppConstant.COLOR_BLACK);
             renderComponents();
         }
 
@@ -120,9 +120,8 @@ namespace JTAppBase
                     core.startTitle();
                     break;
                 case BUTTON_SHOW_RANKING:
-                    // 4 is passed through to webJump unexplained; the current level selects which
-                    // ranking is shown.
-                    core.webJump(4, core.currentLevelId);
+                    // The current level selects which ranking is shown.
+                    core.webJump(AppCoreBase.WebTarget_HighScoreRanking, core.currentLevelId);
                     break;
                 case BUTTON_RESUBMIT_SCORE:
                     core.submitLatestScore();

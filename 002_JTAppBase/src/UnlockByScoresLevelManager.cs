@@ -54,7 +54,7 @@ namespace JTAppBase
             bool fChanged = false;
             for (int i=0; i<rules_.size(); ++i) {
                 UnlockByScoreRule rule = rules_.get(i);
-                if (rule.getMinScore() == -1000) {
+                if (rule.getMinScore() == UnlockByScoreRule.COPY_UNLOCKING_STATE) {
                     int srcLevelId = rule.getSourceLevelId();
                     int srcState = stateMap_.get(srcLevelId, LS_DEFAULT);
                     int dstLevelId = rule.getUnlockingLevelId();

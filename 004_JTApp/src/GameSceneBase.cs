@@ -151,7 +151,7 @@ namespace JTApp
 		protected void initScoreLabel(int fontSize, int color, int shadowColor, int shadowOffset)
 		{
 			scoreLabel_ = getAppContext().createTextLabel(getCanvas());
-			scoreLabel_.setTextStyle(color, fontSize, 0, 256, 32);
+			scoreLabel_.setTextStyle(color, fontSize, JTTextLabel.ALIGN_LEFT, 256, 32);
 			if (shadowOffset != 0) {
 				scoreLabel_.setShadowStyle(shadowColor, shadowOffset, shadowOffset);
 			}
@@ -184,7 +184,7 @@ namespace JTApp
 		{
 			msgLabelShowsUntil_ = 0;
 			msgLabel_ = getAppContext().createTextLabel(getCanvas());
-			msgLabel_.setTextStyle(color, fontSize, 1, getCanvasWidth(), 32);
+			msgLabel_.setTextStyle(color, fontSize, JTTextLabel.ALIGN_CENTER, getCanvasWidth(), 32);
 			if (shadowOffset != 0) {
 				msgLabel_.setShadowStyle(shadowColor, shadowOffset, shadowOffset);
 			}

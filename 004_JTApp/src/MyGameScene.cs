@@ -38,8 +38,8 @@ namespace JTApp
 		/// </summary>
 		public MyGameScene(JTAppContext ctx)
 			: base(ctx)	{
-			initScoreLabel(24, unchecked((int)0xffffffff), unchecked((int)0xff000000), 2);
-			initMessageLabel(24, unchecked((int)0xffffff00), unchecked((int)0xff000000), 2);
+			initScoreLabel(24, MyConstant.COLOR_WHITE, MyConstant.COLOR_BLACK, 2);
+			initMessageLabel(24, MyConstant.COLOR_YELLOW, MyConstant.COLOR_BLACK, 2);
 			initGameOverLabel(2000);
 			initScene();
 		}
@@ -67,7 +67,7 @@ namespace JTApp
 			base.initScene();
 
 			JTAppContext ctx = getAppContext();
-			ctx.setPauseMenuButtonPos(-27, 25);
+			ctx.setPauseMenuButtonPos(-MyConstant.PAUSE_MENU_BUTTTON_HW, MyConstant.PAUSE_MENU_BUTTTON_HH);
 
 			changeState (ST_GAMEMAIN);
 
@@ -90,7 +90,7 @@ namespace JTApp
 			// input: touch or key.
 			JTTouchInfo tinfo = getCanvas().getTouchInfo();
 			int keyPushedOnce = getAppContext().getKeyHelper().getKeyState();
-			bool isHard = tinfo.isDown() || GameLogicUtil.keyIsDown(keyPushedOnce, 4);
+			bool isHard = tinfo.isDown() || GameLogicUtil.keyIsDown(keyPushedOnce, MyConstant.KEY_BUTTON1);
 			// Holding input counts the spawn timer down twice as fast.
 			if(isHard)	nxt--;
 			// Speed eases halfway toward 10 while held, or toward 0, over 1/DT ticks.

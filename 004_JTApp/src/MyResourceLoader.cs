@@ -34,8 +34,8 @@ namespace JTApp {
 			owner.loadSound(MyResource.SOUND_FALL, "fall2");
 			owner.loadSound(MyResource.SOUND_GO, "go");
 			owner.loadSound(MyResource.SOUND_DON, "don2_22k");
-			// Channel 2 is SOUND_DON, which plays on each landing, set to 50.
-			owner.setSoundVolume(2,50);
+			// SOUND_DON, which plays on each landing, is set to 50.
+			owner.setSoundVolume(MyResource.SOUND_DON,50);
 		}
 	}
 }

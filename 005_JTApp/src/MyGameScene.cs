@@ -45,8 +45,8 @@ namespace JTApp
 		
 		public MyGameScene( JTAppContext ctx ) : base(ctx)
 		{
-			initScoreLabel( 24, unchecked((int)0xFFFFFFFF), unchecked((int)0xFF000000), 2 );
-			initMessageLabel( 24, unchecked((int)0xFFFFFF00), unchecked((int)0xFF000000), 2 );
+			initScoreLabel( 24, MyConstant.COLOR_WHITE, MyConstant.COLOR_BLACK, 2 );
+			initMessageLabel( 24, MyConstant.COLOR_YELLOW, MyConstant.COLOR_BLACK, 2 );
 			initGameOverLabel(1500);
 			initScene();
 		}
@@ -90,7 +90,7 @@ namespace JTApp
 			b.vx = lvx = 7;
 			
 			JTAppContext ac = getAppContext();
-			ac.setPauseMenuButtonPos( -27, 25 );
+			ac.setPauseMenuButtonPos( -MyConstant.PAUSE_MENU_BUTTTON_HW, MyConstant.PAUSE_MENU_BUTTTON_HH );
 			changeState(GameSceneBase.ST_GAMEMAIN);
 		}
 		
@@ -115,7 +115,7 @@ namespace JTApp
 			// cross a bar's y from above.
 			ojy = jy;
 			
-			bool touching = getCanvas().getTouchInfo().isDown() || GameLogicUtil.keyIsDown( getAppContext().getKeyHelper().getKeyState(), 4 );
+			bool touching = getCanvas().getTouchInfo().isDown() || GameLogicUtil.keyIsDown( getAppContext().getKeyHelper().getKeyState(), MyConstant.KEY_BUTTON1 );
 			
 			if( jm == 0 )
 			{
