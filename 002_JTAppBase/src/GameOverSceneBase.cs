@@ -113,8 +113,7 @@ namespace JTAppBase
         public override void onButtonClicked(int btn)
         {
             AppCoreBase appCore = this.getAppContext().appCore;
-            int dstBtn = btn;
-            switch (dstBtn)
+            switch (btn)
             {
                 case BUTTON_BACK_TO_TITLE:
                     appCore.startTitle();

@@ -114,8 +114,8 @@ namespace JTAppBase
 			// Anchor is a fraction of size: centerX 0.5 with a 64 wide image puts x at the image
 			// middle, left edge at x-32.
 			spriteBatch.Draw( tex, new Vector2( 
-				(float) ( x - w * centerX ), 
-				(float) ( y - h * centerY )), color_ );
+				x - w * centerX, 
+				y - h * centerY ), color_ );
         } 
 		
 		public virtual void drawScaledImage( int imgIndex , float x, float y, float centerX, float centerY, float scaleX, float scaleY )

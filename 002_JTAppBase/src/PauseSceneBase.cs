@@ -21,7 +21,6 @@ namespace JTAppBase
 
             JTCanvas cnv = this.getCanvas();
             int cw = this.getCanvasWidth();
-            AppCoreBase appCore = this.getAppContext().appCore;
 
             //////// pause text ////////
             this.labelPaused = new JTTextLabel(cnv);
@@ -68,8 +67,7 @@ namespace JTAppBase
         public override void onButtonClicked(int btn)
         {
             AppCoreBase appCore = this.getAppContext().appCore;
-            int dstBtn = btn;
-            switch (dstBtn)
+            switch (btn)
             {
                 case BUTTON_BACK_TO_TITLE:
                     appCore.startTitle();

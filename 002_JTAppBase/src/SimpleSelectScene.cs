@@ -33,7 +33,6 @@ namespace JTAppBase
 
             JTCanvas canvas = getCanvas();
             int cW = getCanvasWidth();
-            getCanvasHeight();
 
             labelTitle = new JTTextLabel(canvas);
             labelTitle.setTextStyle(JTAppConstant.COLOR_WHITE, 20, JTTextLabel.ALIGN_LEFT, cW - 20, 24);
@@ -114,7 +113,6 @@ namespace JTAppBase
 
         public override void onButtonClicked(int btn)
         {
-            AppCoreBase core = getAppContext().appCore;
             if (btn == BUTTON_CANCEL)
             {
                 // Cancel calls the handler with -1. The handler must not be null, since it is

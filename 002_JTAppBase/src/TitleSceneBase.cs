@@ -227,8 +227,7 @@ namespace JTAppBase
 
         public override void onButtonClicked(int btn) {
             AppCoreBase appCore = this.getAppContext().appCore;
-            int dstBtn = btn;
-            switch (dstBtn)
+            switch (btn)
             {
                 case BUTTON_START_GAME:
                     appCore.startGame();

@@ -24,7 +24,6 @@ namespace JTAppBase
         public ToolsSceneBase(JTAppContext ctx)
             : base(ctx)
         {
-            JTCanvas canvas = getCanvas();
             int cW = getCanvasWidth();
 
             aboutString = new JTCore.JTString(getAppContext().appCore.appDescName

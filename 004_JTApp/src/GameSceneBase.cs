@@ -250,7 +250,7 @@ namespace JTApp
 			}
 			// The label animation stops at half the delay, so it rests before gameOver is
 			// reported.
-			float t = JTMath.min(gameOverLabelDelay_ / 2f, (float)getStateCount());
+			float t = JTMath.min(gameOverLabelDelay_ / 2f, getStateCount());
 			float dy = GameLogicUtil.fzenkin(y, gameOverLabelDelay_ / 20f, t);
 			getCanvas().drawImage(MyResource.IMAGE_GAME_OVER, getCanvasWidth() / 2, y - dy, 0.5f, 0.5f);
 		}

@@ -89,7 +89,7 @@ namespace JTApp
 			// is in use, and callers must check for that.
 			int n = list.size();
 			for (int i = 0; i < n; i++) {
-				TaskBase task = (TaskBase)list.get(i);
+				TaskBase task = list.get(i);
 				if (!task.enable_) {
 					return task;
 				}

@@ -273,7 +273,7 @@ namespace JTApp
 			{
 				// The image's offset from y is eased over the first half of the delay, then held
 				// once the state count passes delay/2.
-				getCanvas().drawImage( MyResource.IMAGE_GAME_OVER, getCanvasWidth()/2, y - GameLogicUtil.fzenkin( (float)y, (float)gameOverLabelDelay_ / 20f, JTMath.min( (float)gameOverLabelDelay_ / 2f, (float)getStateCount() ) ), 0.5f, 0.5f );
+				getCanvas().drawImage( MyResource.IMAGE_GAME_OVER, getCanvasWidth()/2, y - GameLogicUtil.fzenkin( y, gameOverLabelDelay_ / 20f, JTMath.min( gameOverLabelDelay_ / 2f, getStateCount() ) ), 0.5f, 0.5f );
 			}
 		}
 		
