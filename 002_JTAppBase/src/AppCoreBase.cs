@@ -703,7 +703,7 @@ public abstract class AppCoreBase : Microsoft.Xna.Framework.Game
 		latestScoreLevelId = levelId;
 		latestScoreValue = score;
 		latestScoreTime = JTAppUtil.getSecondsAfter1970(DateTime.UtcNow);
-		latestScoreHash = getSocreHash(latestScoreLevelId, latestScoreValue, latestScoreTime);
+		latestScoreHash = getScoreHash(latestScoreLevelId, latestScoreValue, latestScoreTime);
 		saveSettings();
 		startGameOver();
 	} // onGameOver()
@@ -883,9 +883,9 @@ public abstract class AppCoreBase : Microsoft.Xna.Framework.Game
 	} // webSubmitScore()
 
 
-	private uint getSocreHash(int levelId, int score, long time) {
+	private uint getScoreHash(int levelId, int score, long time) {
 		return JTAppUtil.calcCrc32(appWebSecretKey+ "," + levelId + "," + score + "," + time);
-	} // getSocreHash()
+	} // getScoreHash()
 
 	/**
 	 * 得点情報が正当性があるか確認する.
@@ -896,7 +896,7 @@ public abstract class AppCoreBase : Microsoft.Xna.Framework.Game
 		if (latestScoreLevelId == 0) {
 			return false;
 		} // if
-		if (latestScoreHash != getSocreHash(latestScoreLevelId, latestScoreValue, latestScoreTime)) {
+		if (latestScoreHash != getScoreHash(latestScoreLevelId, latestScoreValue, latestScoreTime)) {
 			return false;
 		} // if
 		return true;

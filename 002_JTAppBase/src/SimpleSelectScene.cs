@@ -54,18 +54,18 @@ namespace JTAppBase
             }
             else
             {
-                int col;
+                int gap;
                 {
                     // With exactly four labels the spacing shrinks to 7 px, presumably so that
                     // four rows fit in the shorter rotated screen.
-                    bool hugh = labels.Length == 4;
-                    col = hugh ? 7 : 10;
+                    bool fourLabels = labels.Length == 4;
+                    gap = fourLabels ? 7 : 10;
                 }
                 // Up to four labels use one full-width column; more labels fill columns of four,
                 // left to right.
-                bool x4 = labels.Length <= 4;
+                bool oneColumn = labels.Length <= 4;
                 int startY = labels.Length >= 4 ? 28 : 32;
-                int w = x4 ? cW - 40 : cW / 2 - 20 - col / 2;
+                int w = oneColumn ? cW - 40 : cW / 2 - 20 - gap / 2;
                 int h = 50;
                 int num = 0;
                 int y2 = startY;
@@ -74,19 +74,19 @@ namespace JTAppBase
                 foreach (JTString l in labels)
                 {
                     addButton(new JTButton(this, BUTTON_OPTIONS + num, x, y2, w, h).withText(20, 24, l));
-                    y2 += h + col;
+                    y2 += h + gap;
                     ymax = JTMath.max(ymax, y2);
                     num++;
-                    if (!x4 && (num % 4) == 0)
+                    if (!oneColumn && (num % 4) == 0)
                     {
                         y2 = startY;
-                        x += w + col;
+                        x += w + gap;
                     }
                 }
                 // Cancel goes below the tallest column. In the single-column case it gets an extra
                 // 10 px gap.
                 y2 = ymax;
-                if (x4)
+                if (oneColumn)
                 {
                     y2 += 10;
                     addButton(new JTButton(this, BUTTON_CANCEL, 20, y2, cW - 40, h).withText(20, 24, new JTCore.JTString("Cancel")));
